@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EasterEgg : MonoBehaviour
+{
+    private void OnMouseDown()
+    {
+        this.gameObject.GetComponent<AudioSource>().Play();
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class abcv : StateMachineBehaviour
+{
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        animator.gameObject.GetComponent<superkrutilka>().CnvSwitch();
+    }
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        animator.gameObject.GetComponent<superkrutilka>().CnvSwitch();
+    }
+}

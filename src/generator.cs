@@ -1,0 +1,31 @@
+using UnityEngine;
+using Random = UnityEngine.Random;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+public class generator : MonoBehaviour
+{
+    public Slider slider;
+    public float timetoloose;
+    public int ttlRound;
+    public door door;
+    private void Update()
+    {
+        timetoloose -= Time.deltaTime;
+        ttlRound = Mathf.RoundToInt(timetoloose);
+        slider.value = ttlRound;
+        if (timetoloose <= 0)
+        {
+            door.IsPower = false;
+        }
+    }
+
+
+    public void windswc()
+    {
+        if (door.IsPower == true)
+        { 
+            timetoloose += 1;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+public class keytest : MonoBehaviour
+{
+
+    void FixedUpdate()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
+    }
+}
