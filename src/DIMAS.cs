@@ -53,7 +53,6 @@ public class DIMAS : MonoBehaviour
                 defTime = 0;
             }
 
-        }
 
         if (defTimeR >= TimeToDefend && currentPoint == 3 && Door.IsOpen == false)
         {
@@ -80,7 +79,7 @@ public class DIMAS : MonoBehaviour
             MoveTime = Random.Range(20, 40);
             DoorTime = Random.Range(15, 20);
         }
-
+        }
     }
 
     public void DimasReset() 

@@ -16,6 +16,7 @@ public class RestartScript : MonoBehaviour
         Dimas.DimasReset();
         Mokich.MokichReset();
         Generator.timetoloose = 60;
+        Generator.door.IsPower = true;
         DefeatPannel.SetActive(false);
         Time.isEnd = false;
         Time.isTimeEnd = false;

@@ -33,7 +33,7 @@ public class SemaChe : MonoBehaviour
         {
             door.Open();
         }
-        else if (currentPoint == ts.Count - 2 && cumera.IsHide2 == true)
+        if (currentPoint == ts.Count - 2 && cumera.IsHide2 == true)
         {
             transform.position = ts[0].position;
             currentPoint = 0;

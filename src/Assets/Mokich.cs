@@ -50,7 +50,6 @@ public class Mokich : MonoBehaviour
                 defTime = 0;
             }
             defTimeR = Mathf.RoundToInt(defTime);
-        }
 
         if (defTimeR >= ttd && currentPoint == 1 && cumera.IsLight)
         {
@@ -78,7 +77,7 @@ public class Mokich : MonoBehaviour
             MoveTime = Random.Range(5, 15);
             DoorTime = Random.Range(15, 20);
         }
-        
+        }
 
     }
 
