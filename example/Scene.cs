@@ -2,6 +2,7 @@
 // the frame loop, and the player's input as typed lines.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -182,7 +183,7 @@ public class Scene
     public bool Do(string line)
     {
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        var culture = System.Globalization.CultureInfo.InvariantCulture;
+        var culture = CultureInfo.InvariantCulture;
         if (w.Length == 2 && w[0] == "wait" && float.TryParse(w[1], culture, out var seconds))
         {
             for (int i = 0; i < Math.Round(seconds / Step); i++)
@@ -205,7 +206,7 @@ public class Scene
         {
             Input.mousePosition = new Vector3(x, y, 0);
         }
-        else if (w.Length == 2 && w[0] == "key" && Enum.TryParse<KeyCode>(w[1], out var key) && Enum.IsDefined(key))
+        else if (w.Length == 2 && w[0] == "key" && Enum.TryParse<KeyCode>(w[1], out var key))
         {
             Input.keyDown = key;
         }
@@ -225,9 +226,9 @@ public class Scene
     {
         var door = Get<door>("Door");
         Console.WriteLine($"clock {Get<Text>("Clock").text} | power {Get<Slider>("Generator").value}{(door.IsPower ? "" : " (out)")} | door {(door.IsOpen ? "open" : "shut")} | killer «{Get<Text>("DefeatPanel").text}»");
-        foreach (var (name, point) in new[] { ("Dimas", Get<DIMAS>("Dimas").currentPoint), ("Mokich", Get<Mokich>("Mokich").currentPoint), ("SemaChe", Get<SemaChe>("SemaChe").currentPoint) })
+        foreach (dynamic c in new object[] { Get<DIMAS>("Dimas"), Get<Mokich>("Mokich"), Get<SemaChe>("SemaChe") })
         {
-            Console.WriteLine($"{name} at point {point} {Find(name).transform.position} facing {Find(name).transform.forward}");
+            Console.WriteLine($"{c.name} at point {c.currentPoint} {c.transform.position} facing {c.transform.forward}");
         }
         Console.WriteLine($"camera at {Find("Camera").transform.position} facing {Find("Camera").transform.forward} | pot at {Find("Pot").transform.position}");
         Console.WriteLine($"shown: {string.Join(", ", views.Where(v => Find(v).activeSelf))} | tablet collider {(Get<BoxCollider>("Tablet").enabled ? "on" : "off")}");
