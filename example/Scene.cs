@@ -10,7 +10,8 @@ using UnityEngine.UI;
 
 public class Scene
 {
-    public const float Step = 0.02f;
+    public float Step = 0.02f, FixedStep = 0.02f;
+    float fixedTime;
     public List<GameObject> objects = new List<GameObject>();
     public bool quit;
     GameObject held;
@@ -159,13 +160,17 @@ public class Scene
         return points.Select((p, i) => New(creature.name + i, true, p.x, p.y, p.z).transform).ToList();
     }
 
-    // One frame, as the engine runs it: Start on scripts new to the scene, then FixedUpdate, the held mouse, Update.
+    // One frame, as the engine runs it: Start on scripts new to the scene, then FixedUpdate for each fixed step that falls in it, the held mouse, Update.
     public void Frame()
     {
-        Time.deltaTime = Step;
         var scripts = objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled).ToList();
         scripts.Where(started.Add).ToList().ForEach(b => Send(b, "Start"));
-        scripts.ForEach(b => Send(b, "FixedUpdate"));
+        Time.deltaTime = FixedStep;
+        for (fixedTime += Step; fixedTime > FixedStep / 2; fixedTime -= FixedStep)
+        {
+            scripts.ForEach(b => Send(b, "FixedUpdate"));
+        }
+        Time.deltaTime = Step;
         if (held != null)
         {
             Send(held, "OnMouseDrag");

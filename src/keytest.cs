@@ -4,7 +4,7 @@ using UnityEngine;
 public class keytest : MonoBehaviour
 {
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {

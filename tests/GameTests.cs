@@ -258,6 +258,7 @@ public class GameTests
     {
         Play("wait 1");
         Assert.False(s.quit);
+        s.Step = 0.01f;
         Play("key Escape");
         Assert.True(s.quit);
     }
