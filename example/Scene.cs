@@ -10,7 +10,8 @@ using UnityEngine.UI;
 
 public class Scene
 {
-    public float Step = 0.02f, FixedStep = 0.02f;
+    public const float FixedStep = 0.02f;
+    public float Step = 0.02f;
     float fixedTime;
     public List<GameObject> objects = new List<GameObject>();
     public bool quit;
