@@ -80,7 +80,7 @@ public class Scene
 
         var tablet = New("Tablet", true, -0.5f, 1, 1).AddComponent<superkrutilka>();
         tablet.animator = tablet.gameObject.AddComponent<Animator>();
-        tablet.animator.behaviours["isUp"] = new abcv();
+        tablet.animator.behaviours["isUp"] = new TabletCanvasSwitch();
         tablet.go2dl = New("Tablet2D1", false);
         tablet.go2dl2 = New("Tablet2D2", false);
         tablet.go2dl3 = New("Tablet2D3", false);

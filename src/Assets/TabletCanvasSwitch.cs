@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class abcv : StateMachineBehaviour
+public class TabletCanvasSwitch : StateMachineBehaviour
 {
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
