@@ -22,12 +22,12 @@ public class SemaChe : MonoBehaviour
         }
         if (time >= MoveTime)
         {
-            DimasMove();
+            SemaCheMove();
             time = 0;
         }
     }
 
-    public void DimasMove()
+    public void SemaCheMove()
     {
         if (currentPoint == 0)
         {
